@@ -20,7 +20,7 @@ public class bar_controller : MonoBehaviour {
 		Vector3 right_bottom = GetComponent<gui> ().getWorldPos(1, 0);
 		var wall = Instantiate (this.wall_prefab);
 		float width = right_bottom.x - left_top.x;
-		wall.transform.position = left_top;
+		wall.transform.position = transform.position;
 		wall.transform.localScale = GetComponent<gui>().getScale(wall, width, 0);
 		wall.GetComponent<BoxCollider2D> ().isTrigger = true;
 	}
