@@ -31,10 +31,8 @@ public static class Program {
 		return body;
 	}
 
-	static gui view (GameObject o, Minigame minigame) {
-		var view = o.AddComponent<gui> ();
-		view.cam = minigame.transform.Find ("camera").GetComponent<Camera> ();
-		return view;
+	static void view (GameObject o, Minigame minigame) {
+		o.AddComponent<gui> ().cam = minigame.transform.Find ("camera").GetComponent<Camera> ();
 	}
 
 	// Level 0: each minigame's world sits 100 units above the last, planets lowest, none showing (0, 0).
@@ -90,10 +88,10 @@ public static class Program {
 		paddle.AddComponent<BoxCollider2D> ();
 		canon = make ("canon", 0, 0, 1, 1);
 		view (canon, minigame[2]);
-		var canon_controller = canon.AddComponent<canon_controller> ();
-		canon_controller.bullet_prefab = bullet;
-		canon_controller.brick_bar = paddle.AddComponent<brick_bar_controller> ();
-		paddle.GetComponent<brick_bar_controller> ().canon_controller = canon_controller;
+		var brick_bar = paddle.AddComponent<brick_bar_controller> ();
+		brick_bar.canon_controller = canon.AddComponent<canon_controller> ();
+		brick_bar.canon_controller.bullet_prefab = bullet;
+		brick_bar.canon_controller.brick_bar = brick_bar;
 		minigame[2].gameObject.AddComponent<invader_spawner> ().invader_prefab = invader;
 
 		tilt = make ("tilt", 20, 300, 0.5f, 0.5f);
