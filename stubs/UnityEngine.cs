@@ -444,11 +444,12 @@ namespace UnityEngine {
 						Contact (b, a, trigger);
 					}
 				}
-			foreach (var b in live.SelectMany (o => o.components.OfType<MonoBehaviour> ()).Where (b => !b.started).ToList ()) {
+			var behaviours = live.SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+			foreach (var b in behaviours.Where (b => !b.started)) {
 				b.started = true;
 				b.Send ("Start");
 			}
-			foreach (var b in live.SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ())
+			foreach (var b in behaviours)
 				if (b.gameObject.activeSelf)
 					b.Send ("Update");
 			foreach (var r in routines.ToList ())
