@@ -16,10 +16,10 @@ public class bar_controller : MonoBehaviour {
 	
 	public void Start () {
 		transform.position = GetComponent <gui>().getWorldPos (0.5f, 0);
-		Vector3 left_top = GetComponent<gui> ().getWorldPos(0, 0);
+		Vector3 left_bottom = GetComponent<gui> ().getWorldPos(0, 0);
 		Vector3 right_bottom = GetComponent<gui> ().getWorldPos(1, 0);
 		var wall = Instantiate (this.wall_prefab);
-		float width = right_bottom.x - left_top.x;
+		float width = right_bottom.x - left_bottom.x;
 		wall.transform.position = transform.position;
 		wall.transform.localScale = GetComponent<gui>().getScale(wall, width, 0);
 		wall.GetComponent<BoxCollider2D> ().isTrigger = true;
