@@ -10,7 +10,7 @@ public class generate_bricks : MonoBehaviour {
 		this.lines = 3;
 	}
 
-	public void spawn_brick_line (int xid)
+	public void spawn_brick_line (int line)
 	{
 		Vector3 left_bottom = GetComponent<gui> ().getWorldPos(0, 0);
 		Vector3 right_bottom = GetComponent<gui> ().getWorldPos(1, 0);
@@ -18,7 +18,7 @@ public class generate_bricks : MonoBehaviour {
 		float width = right_bottom.x - left_bottom.x;
 		float height = right_bottom.y - left_top.y;
 		width *= 0.9f;
-		float starty = right_bottom.y - (height / 10) * (xid + 1);
+		float starty = right_bottom.y - (height / 10) * (line + 1);
 		float startx = left_bottom.x + (width / 22);
 		startx += (width / 10 - width / 12) + width / 10;
 		for (int i = 1; i < 10; i ++)

@@ -35,18 +35,18 @@ public class gui : MonoBehaviour {
 	public Vector2 getTouch () {
 		for (int i = 0; i < Input.touchCount; i ++)
 		{ 
-			var st = Input.GetTouch(i).position;
-			if (cam.pixelRect.Contains(st))
+			var screen_pos = Input.GetTouch(i).position;
+			if (cam.pixelRect.Contains(screen_pos))
 			{
-				return (Vector2) this.screenToWorld(st);
+				return (Vector2) this.screenToWorld(screen_pos);
 			}
 		}
 		if (Input.GetMouseButton(0))
 		{
-			var st = Input.mousePosition;
-			if (cam.pixelRect.Contains(st))
+			var screen_pos = Input.mousePosition;
+			if (cam.pixelRect.Contains(screen_pos))
 			{
-				return (Vector2) this.screenToWorld(st);
+				return (Vector2) this.screenToWorld(screen_pos);
 			}
 		}
 		return new Vector2 (0, 0);

@@ -32,8 +32,8 @@ public class invader_controller : MonoBehaviour {
 			this.transform.position = position;
 		}
 		
-		bool check1 = this.transform.position.y > canon.transform.position.y + GetComponent<SpriteRenderer> ().bounds.size.y / 2;
-		if (!check1)
+		bool above_canon = this.transform.position.y > canon.transform.position.y + GetComponent<SpriteRenderer> ().bounds.size.y / 2;
+		if (!above_canon)
 		{
 			GetComponent<Flasher>().flashing = true;
 			StartCoroutine(engine.gameOver());

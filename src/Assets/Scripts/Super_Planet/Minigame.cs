@@ -7,7 +7,7 @@ public class Minigame : MonoBehaviour {
 	
 	private bool active;
 	private float speed;
-	private int minig;
+	private int current_minigame;
 	private float lerptime;
 	private int time_show_instruction;
 	
@@ -34,17 +34,17 @@ public class Minigame : MonoBehaviour {
 			this.lerptime += Time.deltaTime;
 		if (instructions.activeSelf && this.lerptime > time_show_instruction)
 			instructions.SetActive(false);
-		if (this.minig <= 0 || this.minig > 3 || game_engine.game_is_over)
+		if (this.current_minigame <= 0 || this.current_minigame > 3 || game_engine.game_is_over)
 			return;
 		Camera cam = this.transform.Find ("camera").GetComponent<Camera>();
-		cam.rect = new Rect(Mathf.Lerp(viewports[minig - 1].x, viewports[this.minig].x, this.lerptime),
-		Mathf.Lerp(viewports[minig - 1].y, viewports[this.minig].y, this.lerptime),
-		Mathf.Lerp (viewports[minig - 1].width, viewports[this.minig].width, this.lerptime),
-		Mathf.Lerp (viewports[minig - 1].height, viewports[this.minig].height, this.lerptime));
+		cam.rect = new Rect(Mathf.Lerp(viewports[current_minigame - 1].x, viewports[this.current_minigame].x, this.lerptime),
+		Mathf.Lerp(viewports[current_minigame - 1].y, viewports[this.current_minigame].y, this.lerptime),
+		Mathf.Lerp (viewports[current_minigame - 1].width, viewports[this.current_minigame].width, this.lerptime),
+		Mathf.Lerp (viewports[current_minigame - 1].height, viewports[this.current_minigame].height, this.lerptime));
 	}
 
 	public void deploy (int minigame) {
-		this.minig = minigame;
+		this.current_minigame = minigame;
 		this.lerptime = 0;
 	}
 

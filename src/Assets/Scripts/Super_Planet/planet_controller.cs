@@ -46,8 +46,8 @@ public class planet_controller : MonoBehaviour {
 		if (other.gameObject.name == "sorter")
 			return;
 
-		bool s = this.transform.position.x < bar.transform.position.x;
-		if (s == type)
+		bool left_of_bar = this.transform.position.x < bar.transform.position.x;
+		if (left_of_bar == type)
 		{
 			GetComponent<Flasher>().flashing = true;
 			StartCoroutine(engine.gameOver());
