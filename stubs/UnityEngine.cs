@@ -56,15 +56,6 @@ namespace UnityEngine {
 			return components.OfType<T> ().FirstOrDefault ();
 		}
 
-		public Component GetComponent (string type) {
-			return components.FirstOrDefault (c => {
-				for (var t = c.GetType (); t != null; t = t.BaseType)
-					if (t.Name == type)
-						return true;
-				return false;
-			});
-		}
-
 		public void SetActive (bool value) {
 			if (!value)
 				Application.Forget (this, false);
@@ -89,10 +80,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T> () {
 			return gameObject.GetComponent<T> ();
-		}
-
-		public Component GetComponent (string type) {
-			return gameObject.GetComponent (type);
 		}
 	}
 

@@ -8,7 +8,7 @@ public class gui : MonoBehaviour {
 	/* Use this for initialization */
 	public void Start () {
 		if (this.cam == null)
-			this.cam = this.transform.Find ("camera").GetComponent ("Camera") as Camera;
+			this.cam = this.transform.Find ("camera").GetComponent<Camera> ();
 	}
 
 	/* Gets world position given a position from 0 to 1 relative to the screen */
@@ -38,7 +38,7 @@ public class gui : MonoBehaviour {
 			var screen_pos = Input.GetTouch(i).position;
 			if (cam.pixelRect.Contains(screen_pos))
 			{
-				return (Vector2) this.screenToWorld(screen_pos);
+				return this.screenToWorld(screen_pos);
 			}
 		}
 		if (Input.GetMouseButton(0))
@@ -46,7 +46,7 @@ public class gui : MonoBehaviour {
 			var screen_pos = Input.mousePosition;
 			if (cam.pixelRect.Contains(screen_pos))
 			{
-				return (Vector2) this.screenToWorld(screen_pos);
+				return this.screenToWorld(screen_pos);
 			}
 		}
 		return new Vector2 (0, 0);

@@ -12,8 +12,7 @@ public class score : MonoBehaviour {
 	public void Update () {
 		if (!game_engine.game_is_over) {
 			Points += Time.deltaTime * 4;
-			int temp = (int)Points;
-			GetComponent<Text> ().text = "" + temp;
+			GetComponent<Text> ().text = "" + (int)Points;
 		}
 	}
 }

@@ -19,9 +19,7 @@ public class ball_controller : MonoBehaviour {
 		float radius = this.GetComponent<SpriteRenderer>().bounds.size.x / 2;
 		left_top = GetComponent<gui>().getWorldPos(0, 1);
 		right_bottom = GetComponent<gui>().getWorldPos(1, 0);
-		bool inbounds = true;
-		
-		inbounds = transform.position.x + radius <= right_bottom.x;
+		bool inbounds = transform.position.x + radius <= right_bottom.x;
 		
 		if (inbounds)
 			inbounds = transform.position.y + radius <= left_top.y;
